@@ -41,13 +41,13 @@ public static class Scenes
         foreach (var name in new[] { "1pack", "2pack", "ArrowGoToMainMenu" }) Button(name, packs, buttons);
         Button("ArrowGoToLevelsPacks", first, buttons);
         Button("ArrowGoToLevelsPacks", second, buttons);
-        var soundText = new GameObject("SoundText", buttons[2].gameObject);
+        GameObject sound = buttons[2].gameObject, difficulty = buttons[3].gameObject, soundText = new GameObject("SoundText", sound);
         soundText.AddComponent<Text>();
-        buttons[3].gameObject.AddComponent<Text>();
+        difficulty.AddComponent<Text>();
         foreach (var button in buttons)
         {
             (button.MainCan, button.Images, button.LevelsPacksCan, button.FirstLevelPackCan, button.SecondLevelPackCan) = (main, images, packs, first, second);
-            (button.Sound, button.SoundText, button.DifficultyLevel) = (buttons[2].gameObject, soundText, buttons[3].gameObject);
+            (button.Sound, button.SoundText, button.DifficultyLevel) = (sound, soundText, difficulty);
         }
         Sprite open = new Sprite { name = "open" }, closed = new Sprite { name = "closed" };
         for (int level = 1; level <= 30; level++)

@@ -87,7 +87,7 @@ public class GameTests
     }
 
     [Fact]
-    public void DifficultyCyclesAndOddValuesStartAsEasy()
+    public void DifficultyCyclesAndOddStoredSettingsStartAsEasyAndSoundOn()
     {
         foreach (var level in new[] { "Medium", "Hard", "Easy" })
         {

@@ -15,6 +15,7 @@ namespace UnityEngine
             var clone = new GameObject(original.name + "(Clone)") { tag = original.tag };
             clone.transform.position = position;
             clone.transform.rotation = rotation;
+            // The first component is the Transform, which the clone has of its own.
             foreach (var component in original.components.Skip(1))
             {
                 var copy = (Component)component.MemberwiseClone();

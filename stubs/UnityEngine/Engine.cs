@@ -18,7 +18,7 @@ namespace UnityEngine
             public double wait;
         }
 
-        public const float FrameLength = 1 / 60f;
+        const float FrameLength = 1 / 60f;
         /// <summary>The objects of the loaded scenes.</summary>
         public static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
