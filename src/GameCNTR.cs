@@ -12,7 +12,7 @@ public class GameCNTR : MonoBehaviour
     Vector3 pos2;
     Vector3 pos3;
     Vector3 pos4;
-    bool AdShown;
+    static bool AdShown;
     int i = 0;
 
 

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -17,6 +18,8 @@ public class GameTests
     {
         if (SceneManager.scenesInBuild.Count == 0) Scenes.Register();
         PlayerPrefs.DeleteAll();
+        // Each test starts the game as a new run would, before AdsCount has set its flag.
+        typeof(AdsCount).GetField("GameLoaded", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         Console.SetOut(output);
         Engine.Launch("Main_menu");
     }
