@@ -131,14 +131,12 @@ public class Buttons : MonoBehaviour
                 Time.timeScale = 1f;
                 break;
             case "Restart":
-                int num2 = SceneManager.GetActiveScene().buildIndex;
-                SceneManager.LoadScene(num2);
+                SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
                 Time.timeScale = 1f;
                 break;
             case "NextLevel":
-                int num1 = SceneManager.GetActiveScene().buildIndex;
                 // This relies on build order, so the next level must sit at the next build index.
-                SceneManager.LoadScene(num1 + 1);
+                SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
                 Time.timeScale = 1f;
                 break;
             case "ArrowGoToMainMenu":
