@@ -9,7 +9,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each job through the example's scenes, driven as the example drives the player loop.</summary>
+/// <summary>The game through the example's scenes, driven as the example drives the player loop.</summary>
 public class GameTests
 {
     readonly StringWriter output = new StringWriter();
